@@ -3,7 +3,6 @@ using HtmlAgilityPack;
 using Newtonsoft.Json;
 using EvnoFen.Helper;
 using EvnoFen.Models;
-using EvnoFen.Properties;
 using EvnoFen.Windows;
 using Shadowsocks.Controller;
 using System;
