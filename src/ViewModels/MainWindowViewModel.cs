@@ -294,6 +294,8 @@ namespace EvnoFen.ViewModels
         // 국가 데이터 초기화
         public void InitializeArea()
         {
+            countryDatas.Clear();
+
             countryDatas.Add(new CountryData()
             {
                 name = Module_Main.resourceManager.GetString("Korea", Module_Main.cultureInfo),
