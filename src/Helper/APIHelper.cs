@@ -1,6 +1,7 @@
 using EvnoFen.Models;
 using Newtonsoft.Json.Linq;
 using System;
+using System.Configuration;
 using System.Diagnostics;
 using System.Net.Http;
 
@@ -14,6 +15,12 @@ namespace EvnoFen.Helper
         public static bool isUpdateRequired = false;
 
         /// <summary>
+        /// The setting HostInfoUrl in App.config; when set, host info is asked there in place of
+        /// method://testDomain.
+        /// </summary>
+        private static readonly string hostInfoUrl = ConfigurationManager.AppSettings["HostInfoUrl"];
+
+        /// <summary>
         /// Asks the host for its host info. The reply's result is returned and its update fields
         /// are kept in updatePath and isUpdateRequired; any failure gives isExcept.
         /// </summary>
@@ -23,7 +30,7 @@ namespace EvnoFen.Helper
 
             try
             {
-                string baseUrl = method + "://" + testDomain;
+                string baseUrl = string.IsNullOrEmpty(hostInfoUrl) ? method + "://" + testDomain : hostInfoUrl;
 
                 using (HttpClient client = new HttpClient() { Timeout = TimeSpan.FromSeconds(5) })
                 {
