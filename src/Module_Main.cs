@@ -524,6 +524,7 @@ namespace EvnoFen
                 File.WriteAllText(FilePath, JsonConvert.SerializeObject(serverDatas));
                 FileInfo fileInfo = new FileInfo(FilePath);
                 fileInfo.CreationTime = creationDT;
+                returnData = true;
             }
             catch (Exception exp)
             {
