@@ -19,12 +19,12 @@ namespace HostInfoServer
                 return 2;
             }
 
-            string reply = JsonConvert.SerializeObject(new
+            byte[] reply = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(new
             {
                 result = "Y",
                 updatePath = args[2],
                 isUpdateRequired = bool.Parse(args[3])
-            });
+            }));
 
             string prefix = "http://" + args[0] + ":" + args[1] + "/";
             HttpListener listener = new HttpListener();
@@ -35,7 +35,7 @@ namespace HostInfoServer
             while (true)
             {
                 HttpListenerContext context = listener.GetContext();
-                byte[] body = Encoding.UTF8.GetBytes(reply);
+                byte[] body = reply;
 
                 if (context.Request.HttpMethod != "GET" || context.Request.Url.AbsolutePath != "/hostinfo")
                 {
