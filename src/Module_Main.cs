@@ -98,6 +98,7 @@ namespace EvnoFen
                 var ipEndPoint = new IPEndPoint(addresses[0], 123);
                 using (var socket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp))
                 {
+                    socket.ReceiveTimeout = 3000; // a lost reply throws, and the local time is used
                     socket.Connect(ipEndPoint);
                     socket.Send(ntpData);
                     socket.Receive(ntpData);
@@ -320,11 +321,13 @@ namespace EvnoFen
             string[] OpenVPNProcesses = new string[] { "openvpn", "openvpn32" };
             foreach (string processName in OpenVPNProcesses)
             {
-                while ((Process.GetProcessesByName(processName) != null && Process.GetProcessesByName(processName).Length != 0))
+                // A process that can't be killed is given up, so the loop ends.
+                bool isKillFailed = false;
+                while (!isKillFailed && (Process.GetProcessesByName(processName) != null && Process.GetProcessesByName(processName).Length != 0))
                 {
                     foreach (Process p in Process.GetProcessesByName(processName))
                     {
-                        try { p.Kill(); } catch (Exception exp) { Debug.WriteLine(exp.ToString()); }
+                        try { p.Kill(); p.WaitForExit(); } catch (Exception exp) { Debug.WriteLine(exp.ToString()); isKillFailed = true; }
                     }
                 }
             }
@@ -339,7 +342,9 @@ namespace EvnoFen
                 foreach (string processName in WireGuardProccesses)
                 {
                     var processes = Process.GetProcesses();
-                    while (processes.Any(x => x.ProcessName.ToLower() == processName))
+                    // A failed taskkill or check gives the process up, so the loop ends.
+                    bool isKillFailed = false;
+                    while (!isKillFailed && processes.Any(x => x.ProcessName.ToLower() == processName))
                     {
                         var TempProcesses = processes.Where(x => x.ProcessName.ToLower() == processName);
                         Debug.WriteLine("TempProcesses.Count()::" + TempProcesses.Count());
@@ -370,10 +375,12 @@ namespace EvnoFen
                                     procInfo.FileName = "taskkill";
                                     procInfo.Arguments = string.Format("/pid {0} /f", item.Id);
                                     procInfo.Verb = "runas";
-                                    Process.Start(procInfo).WaitForExit();
+                                    Process taskkill = Process.Start(procInfo);
+                                    taskkill.WaitForExit();
+                                    if (taskkill.ExitCode != 0) isKillFailed = true;
                                 }
                             }
-                            catch (Exception exp) { Debug.WriteLine(exp.ToString()); };
+                            catch (Exception exp) { Debug.WriteLine(exp.ToString()); isKillFailed = true; };
                         }
 
                         if (ClearCount == TempProcesses.Count()) { break; }
