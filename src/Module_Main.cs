@@ -66,7 +66,7 @@ namespace EvnoFen
 
         public static string wireGuardTempPath = System.Environment.Is64BitOperatingSystem == true ? System.Windows.Forms.Application.StartupPath + "\\temp\\wg64\\" : System.Windows.Forms.Application.StartupPath + "\\temp\\wg32\\";
         public static string wireGuardWgFile = System.Environment.Is64BitOperatingSystem == true ? System.Windows.Forms.Application.StartupPath + "\\temp\\wg64\\wg64.exe" : System.Windows.Forms.Application.StartupPath + "\\temp\\wg32\\wg32.exe";
-        public static string wireGuardWireguardFile = System.Environment.Is64BitOperatingSystem == true ? System.Windows.Forms.Application.StartupPath + "\\temp\\wg64\\wireguard64.exe" : System.Windows.Forms.Application.StartupPath + "\\temp\\wg32\\wireguard64.exe";
+        public static string wireGuardWireguardFile = System.Environment.Is64BitOperatingSystem == true ? System.Windows.Forms.Application.StartupPath + "\\temp\\wg64\\wireguard64.exe" : System.Windows.Forms.Application.StartupPath + "\\temp\\wg32\\wireguard32.exe";
 
 
         public static string connectState = "OFF";//PREV OFF/ ON / NEXT OFF
@@ -197,9 +197,11 @@ namespace EvnoFen
         {
             try
             {
-                Microsoft.Win32.RegistryKey rk = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(path);
-                if (rk == null) return "";
-                return (string)rk.GetValue(key);
+                using (Microsoft.Win32.RegistryKey rk = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(path))
+                {
+                    if (rk == null) return "";
+                    return (string)rk.GetValue(key);
+                }
             }
             catch { return ""; }
         }
@@ -595,7 +597,7 @@ namespace EvnoFen
                 directoryInfo.Create();
             }
 
-            File.WriteAllBytes(startupPath + "\\Exception\\" + DateTime.Now.ToString("yyyyMMddHHmmss") + ".txt", Encoding.UTF8.GetBytes(text));
+            File.AppendAllText(startupPath + "\\Exception\\" + DateTime.Now.ToString("yyyyMMddHHmmss") + ".txt", text + Environment.NewLine);
         }
 
         public static List<string> GetOpenFileData(bool isTempPathUse = true, string fileName = "readNotice.txt")
