@@ -112,7 +112,7 @@ namespace EvnoFen
                 fractPart = SwapEndianness(fractPart);
 
                 var milliseconds = (intPart * 1000ul) + ((fractPart * 1000ul) / 0x100000000ul);
-                var dateTimeV = new DateTime(1900, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddMilliseconds((long)milliseconds);
+                var dateTimeV = new DateTime(1900, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddMilliseconds(milliseconds);
 
                 return TimeZoneInfo.ConvertTimeFromUtc(dateTimeV, TimeZoneInfo.FindSystemTimeZoneById("Korea Standard Time"));
             }
@@ -276,7 +276,7 @@ namespace EvnoFen
 
             try
             {
-                _mainWindow.Dispatcher.Invoke((Action)(() =>
+                _mainWindow.Dispatcher.Invoke(() =>
                 {
                     if (_mainWindow != null && _mainWindow.DataContext != null &&
                             (_mainWindow.DataContext as ViewModels.MainWindowViewModel).onlineMainViewModel != null &&
@@ -286,7 +286,7 @@ namespace EvnoFen
                         (_mainWindow.DataContext as ViewModels.MainWindowViewModel).onlineMainViewModel.vpnController.SSRController.Stop();
                         (_mainWindow.DataContext as ViewModels.MainWindowViewModel).onlineMainViewModel.vpnController.SSRController.DisconnectAllConnections();
                     }
-                }));
+                });
             }
             catch (Exception exp)
             {
@@ -469,7 +469,7 @@ namespace EvnoFen
             string commandLine = $"{APIHelper.method} {APIHelper.testDomain} {productName} {APIHelper.updatePath}";
             Process.Start(System.Windows.Forms.Application.StartupPath + "\\UpdateModule.exe", commandLine);
 
-            _mainWindow.Dispatcher.Invoke((Action)(() => { Application.Current.Shutdown(); }));
+            _mainWindow.Dispatcher.Invoke(() => { Application.Current.Shutdown(); });
         }
         public static DateTime GetServerRefreshDT(string type)
         {
@@ -638,18 +638,18 @@ namespace EvnoFen
         #region 메시지 팝업 출력
         public static void UsingDispatcherMsgBox(string text)
         {
-            DispatcherService.Invoke((Action)(() =>
+            DispatcherService.Invoke(() =>
             {
                 ShowMessageBox("", text);
-            }));
+            });
         }
 
         public static void UsingDispatcherQstBox(string text)
         {
-            DispatcherService.Invoke((Action)(() =>
+            DispatcherService.Invoke(() =>
             {
                 ShowQuestionBox("", text);
-            }));
+            });
         }
 
         #endregion
@@ -785,10 +785,10 @@ namespace EvnoFen
             }
             catch (Exception)
             {
-                _mainWindow.Dispatcher.Invoke((Action)(() =>
+                _mainWindow.Dispatcher.Invoke(() =>
                 {
                     System.Windows.Forms.MessageBox.Show(Prompt);
-                }));
+                });
             }
         }
 
@@ -799,7 +799,7 @@ namespace EvnoFen
 
             try
             {
-                _mainWindow.Dispatcher.Invoke((Action)(() =>
+                _mainWindow.Dispatcher.Invoke(() =>
                 {
                     Win_MessageBox messageBox = new Win_MessageBox();
 
@@ -813,7 +813,7 @@ namespace EvnoFen
                     messageBox.Description_Label1.Text = Prompt;
 
                     messageBox.ShowDialog();
-                }));
+                });
             }
             catch (Exception exp)
             {
@@ -826,7 +826,7 @@ namespace EvnoFen
         {
             try
             {
-                _mainWindow.Dispatcher.Invoke((Action)(() =>
+                _mainWindow.Dispatcher.Invoke(() =>
                 {
                     Win_ErrorPopUp errorPopup = new Win_ErrorPopUp();
 
@@ -839,7 +839,7 @@ namespace EvnoFen
                     errorPopup.Top = _mainWindow.Top + 165;
 
                     errorPopup.ShowDialog();
-                }));
+                });
             }
             catch (Exception exp)
             {

@@ -276,10 +276,10 @@ namespace EvnoFen.ViewModels
         // 슬라이드 애니메이션
         public void SlidAnimation(int fromWidth, int toWidth, string value = "3")
         {
-            DispatcherService.Invoke((Action)(() =>
+            DispatcherService.Invoke(() =>
             {
                 var sbd = new Storyboard();
-                var moveAni = new DoubleAnimation((double)fromWidth, (double)toWidth, TimeSpan.Parse("00:00:00." + value));
+                var moveAni = new DoubleAnimation(fromWidth, toWidth, TimeSpan.Parse("00:00:00." + value));
                 Storyboard.SetTarget(moveAni, Module_Main._mainWindow);
                 Storyboard.SetTargetProperty(moveAni, new PropertyPath(Window.WidthProperty));
 
@@ -288,7 +288,7 @@ namespace EvnoFen.ViewModels
                 // the animated Width takes precedence over a later local Width assignment until it
                 // is removed.
                 sbd.Begin(Module_Main._mainWindow);
-            }));
+            });
         }
 
         // 국가 데이터 초기화
@@ -782,7 +782,7 @@ namespace EvnoFen.ViewModels
         /// </summary>
         public void ViewSlideControl(bool isOpen)
         {
-            DispatcherService.Invoke((Action)(() =>
+            DispatcherService.Invoke(() =>
             {
                 if (isOpen)
                 {
@@ -804,7 +804,7 @@ namespace EvnoFen.ViewModels
                         WindowResize(400);
                     }
                 }
-            }));
+            });
         }
 
         /// <summary>
