@@ -158,7 +158,7 @@ namespace EvnoFen
                     // DNS 자동으로 받기로 설정합니다.
                     ManagementBaseObject setDNS = networkInterface.GetMethodParameters("SetDNSServerSearchOrder");
                     setDNS["DNSServerSearchOrder"] = null;
-                    ManagementBaseObject setDNSResult = networkInterface.InvokeMethod("SetDNSServerSearchOrder", setDNS, null);
+                    networkInterface.InvokeMethod("SetDNSServerSearchOrder", setDNS, null);
 
                     Console.WriteLine("DNS 설정이 변경되었습니다.");
                 }
@@ -182,7 +182,7 @@ namespace EvnoFen
                     if (newDNS != null)
                     {
                         newDNS["DNSServerSearchOrder"] = (dns1 != null) ? new string[] { dns1, dns2 } : null;
-                        ManagementBaseObject setDNS = mObj.InvokeMethod("SetDNSServerSearchOrder", newDNS, null);
+                        mObj.InvokeMethod("SetDNSServerSearchOrder", newDNS, null);
                         break;
                     }
                 }
@@ -220,9 +220,8 @@ namespace EvnoFen
 
         public static void DoKillProcess()
         {
-            if (Enumerable.Any(NetworkInterface.GetAllNetworkInterfaces(), x => x.Description.Contains("WireGuard Tunnel")))
+            if (NetworkInterface.GetAllNetworkInterfaces().Any(x => x.Description.Contains("WireGuard Tunnel")))
             {
-                NetworkInterface networkInterface = Enumerable.First(Enumerable.Where(NetworkInterface.GetAllNetworkInterfaces(), x => x.Description.Contains("WireGuard Tunnel")));
                 string uninstalltunnelservice = "\"" + wireGuardWireguardFile + "\" /uninstalltunnelservice " + productName;
 
                 var procCmdStartInfo = new ProcessStartInfo();
@@ -246,8 +245,7 @@ namespace EvnoFen
             DoWireGuradProcessKill();
             HttpProxyRunner.Kill();
             string pbkPath = DotRas.RasPhoneBook.GetPhoneBookPath(DotRas.RasPhoneBookType.User);
-            DotRas.RasPhoneBook pbk;
-            pbk = new DotRas.RasPhoneBook();
+            DotRas.RasPhoneBook pbk = new DotRas.RasPhoneBook();
             pbk.Open(pbkPath);
 
             foreach (DotRas.RasConnection ras in DotRas.RasConnection.GetActiveConnections())
@@ -370,7 +368,6 @@ namespace EvnoFen
 
                                 if (checkProcess != null && !checkProcess.HasExited)
                                 {
-                                    Process proc = Process.GetProcessById(item.Id);
                                     ProcessStartInfo procInfo = new ProcessStartInfo();
                                     procInfo.WindowStyle = ProcessWindowStyle.Hidden;
                                     procInfo.CreateNoWindow = true;
@@ -606,10 +603,8 @@ namespace EvnoFen
             try
             {
                 string loadFilePath = isTempPathUse == true ? startupPath + tempPath : startupPath;
-                var dec = Encoding.UTF8;
-
                 FileStream fs = new FileStream(loadFilePath + "\\" + fileName, FileMode.Open, FileAccess.Read);
-                StreamReader buf = new StreamReader(fs, dec);
+                StreamReader buf = new StreamReader(fs, Encoding.UTF8);
                 string line = "";
                 while (line != null)
                 {
