@@ -242,7 +242,7 @@ namespace EvnoFen
             }
 
             //wireguard tunnel enum wireguardProcess / wireguard64 / wireguard32 불러와서 모조리 끄는 범용코드
-            DoWireGuradProcessKill();
+            DoWireGuardProcessKill();
             HttpProxyRunner.Kill();
             string pbkPath = DotRas.RasPhoneBook.GetPhoneBookPath(DotRas.RasPhoneBookType.User);
             DotRas.RasPhoneBook pbk = new DotRas.RasPhoneBook();
@@ -334,12 +334,12 @@ namespace EvnoFen
         }
 
         #region Wireguard
-        public static void DoWireGuradProcessKill()
+        public static void DoWireGuardProcessKill()
         {
             try
             {
-                string[] WireGuardProccesses = new string[] { "wireguard", "wireguard64", "wireguard32" };
-                foreach (string processName in WireGuardProccesses)
+                string[] WireGuardProcesses = new string[] { "wireguard", "wireguard64", "wireguard32" };
+                foreach (string processName in WireGuardProcesses)
                 {
                     var processes = Process.GetProcesses();
                     // A failed taskkill or check gives the process up, so the loop ends.

@@ -52,7 +52,7 @@ namespace EvnoFen.ViewModels
         public TaskbarIcon notifyIcon { get; set; } = null;
 
         public List<IP4Route.Ip4RouteEntry> OrinRouteEntries { get; set; } = new List<IP4Route.Ip4RouteEntry>();
-        public List<IP4Route.Ip4RouteEntry> TunellingRouteEntries { get; set; } = new List<IP4Route.Ip4RouteEntry>();
+        public List<IP4Route.Ip4RouteEntry> TunnelingRouteEntries { get; set; } = new List<IP4Route.Ip4RouteEntry>();
 
         #endregion
 
@@ -274,7 +274,7 @@ namespace EvnoFen.ViewModels
         }
 
         // 슬라이드 애니메이션
-        public void SlidAnimation(int fromWidth, int toWidth, string value = "3")
+        public void SlideAnimation(int fromWidth, int toWidth, string value = "3")
         {
             DispatcherService.Invoke(() =>
             {
@@ -790,7 +790,7 @@ namespace EvnoFen.ViewModels
                     {
                         // The window opens with a 0.3 s slide, and closing below uses a
                         // zero-length one.
-                        SlidAnimation(400, 736, "3");
+                        SlideAnimation(400, 736, "3");
                         // The bound grid widths are updated right after the animation starts, so
                         // the content switches to the new width at once.
                         WindowResize(736);
@@ -800,7 +800,7 @@ namespace EvnoFen.ViewModels
                 {
                     if (Module_Main._mainWindow.Width != 400)
                     {
-                        SlidAnimation(736, 400, "0");
+                        SlideAnimation(736, 400, "0");
                         WindowResize(400);
                     }
                 }
